@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Defines no members here.
+/// </summary>
+public class StoreKitEventListener : MonoBehaviour
+{
+}
