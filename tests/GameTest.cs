@@ -84,6 +84,7 @@ public abstract class GameTest : IDisposable
     {
         Scenes.Build("0");
         Until(() => Main.MenuLobbyStatus == "MenuPlay");
+        Frames(2);
     }
 
     /// <summary>From the main menu: Play, let the strip settle, tap the level icon at that pixel.</summary>
@@ -108,10 +109,12 @@ public abstract class GameTest : IDisposable
         Assert.True(condition());
     }
 
+    /// <summary>Pressed for a frame, released the next, then two frames with no input, as a finger leaves.</summary>
     protected void Tap(float x, float y)
     {
         Down(x, y);
         Up();
+        Frames(2);
     }
 
     protected void Down(float x, float y)
