@@ -544,7 +544,7 @@ public class Game
 			Stim.MissileGO.transform.rotation = Boiler.MissileRot;
 		}
 		string str = "0";
-		if(Main.CurentLivel>=10)str = "00";
+		if(Main.CurentLivel+1>=10)str = "00";
 		else if(Main.CurentLivel>=100)str = "000";
 		LevelNum = new Text("LevelNum", str,"Font1",new Vector2(0.4f, 0.4f),Center + new Vector3(-1f, -4.86f, 0),-7);
 		LevelNum.TextShow(false);
@@ -2710,7 +2710,7 @@ public class Game
 						if(GunLightCount < 0)
 						{
 							GunLight = false;
-							GameGun.GunLightOn = true;
+							GameGun.GunLightOn = false;
 						}
 					}
 				}
