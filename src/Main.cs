@@ -746,10 +746,12 @@ public class Main : MonoBehaviour
 	{
 		
 
-	    // GetKey fires every frame while a key is held, not once per press.
+	    // GetKey fires every frame while a key is held, not once per press. Back is pressed as a
+	    // finger presses it, touched and released on it, since its update clears ButtonON first.
 	    if (Input.GetKey(KeyCode.Escape)) 
 	    {
-	    	mLobby.ButtonBack.ButtonON = true;
+	    	mLobby.ButtonBack.ButtonToch = true;
+	    	MouseUP = mLobby.ButtonBack.ButtonPosCurent;
 	    }
 	    if (Input.GetKey(KeyCode.F1)) 
 	    {

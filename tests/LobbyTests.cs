@@ -63,4 +63,16 @@ public class LobbyTests : GameTest
         Assert.Equal("StepLesson0", Main.GameStatus);
         Assert.Equal(0, Main.CurentLivel);
     }
+
+    [Fact]
+    public void EscapePressesBack()
+    {
+        StartGame();
+        Tap(320, 126);
+        Key(KeyCode.Escape);
+        Assert.Equal("MenuPlay", Main.MenuLobbyStatus);
+        Tap(131, 126);
+        Key(KeyCode.Escape);
+        Assert.Equal("MenuPlay", Main.MenuLobbyStatus);
+    }
 }
