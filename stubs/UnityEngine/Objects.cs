@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -263,9 +262,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -430,7 +427,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        internal string playing;
 
         internal void AddState(string clipName) { states[clipName] = new AnimationState { name = clipName }; }
 
@@ -440,12 +436,8 @@ namespace UnityEngine
             get { AnimationState s; return states.TryGetValue(clipName, out s) ? s : null; }
         }
 
-        public bool Play(string clipName)
-        {
-            if (!states.ContainsKey(clipName)) return false;
-            playing = clipName;
-            return true;
-        }
+        /// <summary>Nothing is drawn: true when the animation has that clip to play.</summary>
+        public bool Play(string clipName) { return states.ContainsKey(clipName); }
 
         internal override Component Clone()
         {
