@@ -74,6 +74,8 @@ namespace UnityEngine
             if (mouseButton) Input.held.Add(KeyCode.Mouse0);
             Input.mousePosition = mousePosition;
 
+            // Routines started during this frame's updates resume from the next frame on.
+            Coroutine[] waiting = coroutines.ToArray();
             foreach (MonoBehaviour b in Running())
             {
                 if (!b.started)
@@ -83,7 +85,7 @@ namespace UnityEngine
                 }
                 if (IsRunning(b)) Call(b, "Update");
             }
-            foreach (Coroutine c in coroutines.ToArray())
+            foreach (Coroutine c in waiting)
             {
                 if (c.owner.destroyed) coroutines.Remove(c);
                 else if (IsRunning(c.owner) && Time.time >= c.resumeAt && !c.Step()) coroutines.Remove(c);
