@@ -1,6 +1,7 @@
 // Starts the game as the engine's host does, on the editor branch: scene "0", then frames of
 // 1/60 s driven by commands read from standard input, one a line:
-//   tap X Y    the mouse pressed at screen pixel X, Y (from the bottom left) for one frame, released the next
+//   tap X Y    the mouse pressed at screen pixel X, Y (from the bottom left) for one frame, released the next,
+//              then two frames with no input as a finger leaves
 //   down X Y   pressed at X, Y for one frame;  move X Y  held and moved to X, Y;  up  released
 //   key NAME   a KeyCode (Escape, F1, F2, F3, F4, F10) held for one frame
 //   wait N     N frames with no input
@@ -30,7 +31,7 @@ while ((line = Console.ReadLine()) != null)
     {
         case "tap":
             EngineHost.RunFrame(frame, mouse, true);
-            EngineHost.RunFrame(frame, mouse, false);
+            for (int i = 0; i < 3; i++) EngineHost.RunFrame(frame, mouse, false);
             break;
         case "down":
         case "move":
