@@ -61,14 +61,13 @@ public class Block {
         BlockH = 0.5f;
         BlockRound = new Block[8];
 
-        // -1 marks an empty cell. Only the parameter is reset to 0, so the texture lookup below
-        // uses tile 0 while the field keeps -1.
+        // -1 marks an empty cell. The texture lookup below uses tile 0 for it, while the type stays
+        // -1 and life and score stay 0.
         if (BlockTypeT==-1) {
             BlockLive = false;
             BlockType = -1;
-            BlockTypeT = 0;
         }
-        BlockGO = Main.CreateTileBlock("Block" + BlockIndx, BlockW, BlockH, BlockTileSize, Main.mMat.TexBlockUV[BlockTypeT]);
+        BlockGO = Main.CreateTileBlock("Block" + BlockIndx, BlockW, BlockH, BlockTileSize, Main.mMat.TexBlockUV[BlockLive ? BlockTypeT : 0]);
         BlockGO.transform.position = BlockPos;     
         BlockGO.renderer.material = Main.mMat.MatBlok;     
 

@@ -292,6 +292,9 @@ public class Game
 			pos.y = pos.y-3f;
 			pos.z = pos.z+1;
 			fire1.transform.position = pos;
+			// The collision size of both fires is taken from fire1.
+			fireWidth = fire1.renderer.bounds.size.x;
+			fireHeight = fire1.renderer.bounds.size.y;
 		}
 		if(Main.CurentLivel >= 14)
 		{
@@ -304,10 +307,6 @@ public class Game
 			pos = fire2.transform.localScale;
 			pos.x = -pos.x;
 			fire2.transform.localScale = pos;
-			// The collision size of both fires is taken from fire1. fire1 always exists here,
-			// because level >= 14 implies level >= 10.
-			fireWidth = fire1.renderer.bounds.size.x;
-			fireHeight = fire1.renderer.bounds.size.y;
 		}
 	}
 	
@@ -544,8 +543,8 @@ public class Game
 			Stim.MissileGO.transform.rotation = Boiler.MissileRot;
 		}
 		string str = "0";
-		if(Main.CurentLivel+1>=10)str = "00";
-		else if(Main.CurentLivel>=100)str = "000";
+		if(Main.CurentLivel+1>=100)str = "000";
+		else if(Main.CurentLivel+1>=10)str = "00";
 		LevelNum = new Text("LevelNum", str,"Font1",new Vector2(0.4f, 0.4f),Center + new Vector3(-1f, -4.86f, 0),-7);
 		LevelNum.TextShow(false);
 		
@@ -1020,6 +1019,7 @@ public class Game
 			if(GameButton[1].ButtonON == true)
 			{
 				Main.GameStatus = "Game";
+				GameButton[1].ButtonON = false;
 			}
 			mMenu0.MenuOpen = false;
 			mMenu1.MenuOpen = true;
@@ -1682,6 +1682,7 @@ public class Game
 			if(Main.mLobby.ButtonShop.ButtonON)
 			{
 			Main.mLobby.ButtonShop.ButtonON = false;
+			winPlayed = true;
 			Main.mLobby.wAllGold_keep = Main.mLobby.wAllGold;
 			Main.MenuLobbyStatus = "MenuBuy";
 			Main.mLobby.MenuCloseAll();
@@ -1691,16 +1692,16 @@ public class Game
 			Main.mLobby.MenuFrameActive(true);
 			bool no = false;
 			GameScoreCount.TextShow(false);
-			LevelNum.TextText = (Main.CurentLivel+1).ToString();
+			LevelNum.TextText = Main.ReverseString((Main.CurentLivel+1).ToString());
 			LevelNum.TextGO.transform.position = LevelNum.TextPos + new Vector3 (0, 0, -5);
 			LevelNum.TextCountUpdate();
 			LevelNum.TextShow(true);
 			Main.mLobby.LobbyCurentMenu = 9;
 			
-			// Counts the shown score up by gameScore / 100 per frame. This is integer division:
-			// 1234 gives steps of 12. The count reaches the score in about 100 frames, and a click
-			// jumps straight to it once past 1000.
-			float div = gameScore/100;
+			// Counts the shown score up by gameScore / 100 per frame: 1234 gives steps of 12.34.
+			// The count reaches the score in about 100 frames, and a click jumps straight to it
+			// once past 1000.
+			float div = gameScore/100f;
 			if(gameScore >= ForKeyCount)
 			{
 				ForKeyCount += div;
@@ -1710,7 +1711,7 @@ public class Game
 			
 			// Keys are awarded as the counter passes 30%, 60% and 100% of MapScoreCount. The key
 			// icon being active stops a second award. KeyCount rises only while winPlayed is
-			// false, and the copper branch sets it.
+			// false, and leaving for the buy menu, which hides the keys, sets it.
 			if(ForKeyCount > MapScore2 && Main.mLobby.KeyGold.ButtonGO.active == false)
 			{
 				if(winPlayed == false)
@@ -1741,7 +1742,6 @@ public class Game
 				{
 					Main.Sound("2", 1);
 					KeyCount++;	
-					winPlayed = true;
 				}
 				Main.mLobby.KeyCoper.ButtonGO.active = true;
 			}
@@ -1949,7 +1949,7 @@ public class Game
 									rewardType = Random.Range(12,24);
 								}
 							}
-							if(Main.CurentLivel > 24)
+							if(Main.CurentLivel >= 24)
 							{
 								if(rw0 <= 20)
 								{
@@ -2342,11 +2342,11 @@ public class Game
 					// GameBlockCheckFree, so this frame turns them into falling blocks.
 					if(MapBlock[x,y].BlockNoFixed)
 					{
-						MapBlock[x,y].BlockDown = true;
 						if(MapBlock[x,y].BlockNoFixed && MapBlock[x,y].BlockDown == false)
 						{
 							Dynamite = true;
 						}
+						MapBlock[x,y].BlockDown = true;
 					}
 					MapBlock[x,y].BlockMoveY(GameMapMoveProgressY);
 					MapBlock[x,y].BlockUpdate();
@@ -3034,10 +3034,7 @@ public class Game
 												
 				if(score != 0)
 				{
-					foreach (Block b in CollisionBlock)
-					{
-						gameScore += score;
-					}
+					gameScore += score;
 					ScoreTextSet(score, "+", "Font1", new Vector2(0.3f, 0.3f), CollisionBlock[0].BlockPos, -5);
 				}
 			}

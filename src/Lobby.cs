@@ -572,7 +572,7 @@ public class Lobby
 
                 // CountForAngle counts the unlocked levels. It becomes the starting CurentLivel,
                 // so the level picker opens positioned on the level after the last unlocked one,
-                // provided unlocking is contiguous.
+                // provided unlocking is contiguous, or on the last level when all are unlocked.
                 if (Main.StatusMap[IndxLevel] > 0) CountForAngle++;
 
                 LobbyIconLevelPack[IndxMap].IconLevelActive = false;
@@ -597,7 +597,7 @@ public class Lobby
         DelayPos[9] = 91.86f;
         DelayPosCount = 10;
         IconLevelActive(false);
-        Main.CurentLivel = CountForAngle;
+        Main.CurentLivel = Mathf.Min(CountForAngle, LobbyIconLevelPackCount - 1);
 
         //---IconRewards----
         IconRewardsCount = 41;

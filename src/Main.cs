@@ -724,6 +724,7 @@ public class Main : MonoBehaviour
 	    	if (StatusMap[CurentLivel] == 0)
 	    		StatusMap[CurentLivel] = 1;
              rgwByLevelScore[CurentLivel] = ScoreCount;
+                TotalScoreCount = 0;
                 for (int iLevel = 0; iLevel < mSaveLoadXml.StatusMapCount; iLevel++)
                     TotalScoreCount = TotalScoreCount + rgwByLevelScore[iLevel];
             mSaveLoadXml.ProfileTrySave();

@@ -92,9 +92,9 @@ public class Mat
 		GameFont = new Fonts("Font",0,13); //game font
 		MenuFont = new Fonts("Font",1,13);
 			
-		// Block textures are indexed 0 to 46, and this count sizes both TexBlock and the array
+		// Block textures are indexed 0 to 45, and this count sizes both TexBlock and the array
 		// that receives the atlas UVs.
-		MatBlokCount = 47;
+		MatBlokCount = 46;
 		TexBlock = new Texture2D[MatBlokCount];
 		TexBlockUV = new Rect[MatBlokCount];
 		

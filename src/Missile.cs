@@ -225,10 +225,10 @@ public Vector3 MissileDir;
 			MissileStartPos=MissileGO.transform.position; 
 			MissileMoveProgress=0;
 			MissileDir = new Vector3(-MissileDir.x,MissileDir.y,0);
-			float AngleRot = Vector3.Angle(MissileDir, -Vector3.left);
-			// Angle gives only 0..180 degrees, so at the left wall the rotation is moved by 180
-			// degrees.
-			if(MissileGO.transform.position.x<=MissileMinPosX){AngleRot = AngleRot-180;}
+			// The sprite points along its up axis, as the gun's does. Angle gives only 0..180
+			// degrees, so off the left wall, where the path turns toward +x, it is negated.
+			float AngleRot = Vector3.Angle(MissileDir, Vector3.up);
+			if(MissileGO.transform.position.x<=MissileMinPosX){AngleRot = -AngleRot;}
 			MissileRot = Quaternion.AngleAxis(AngleRot,Vector3.forward);
 		}
 

@@ -522,11 +522,14 @@ public class SaveLoadXml
 			WWW  r = new WWW("jar:file://" + Application.dataPath + "!/assets/Map"+FileIndx.ToString()+".xml");
 
 			// Android assets live inside the package and are read through WWW into memory; r.bytes
-			// is read right away, without waiting for the load.
+			// is read once the load is done.
+			while(!r.isDone){}
 			MemoryStream ms = new MemoryStream(r.bytes);
 			XmlTextReader xmlReader = new XmlTextReader(ms);
 			xmlReader.XmlResolver = null;
 			xmlDoc.Load(xmlReader);
+			xmlReader.Close();
+			r.Dispose();
 
 		}
 		

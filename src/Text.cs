@@ -68,8 +68,9 @@ public Text(string TextNameGO, string TextText, string TextStyle, Vector2 TextRe
            break;
         }
 
-        // Characters are laid out from the reversed string, so index 0 holds the last character of
-        // the label.
+        // The field keeps the reversed string, while the tiles below are laid out from the
+        // parameter: index 0 holds the first character, which reads first on the screen for
+        // Direct 1, as the camera is turned like the row.
         this.TextText = Main.ReverseString(TextText);
         X = TextRect.x * SizeX;
 
@@ -154,9 +155,9 @@ public void CountUpdate(int Count)
         TextChar[i].CharType = "#";
         }
 
-    // A count with more digits than TextLength indexes past TextChar, and a negative count puts
+    // Digits beyond TextLength are dropped, as in TextCountUpdate, and a negative count puts
     // "-" into a tile, which the texture lookup treats as "0".
-    for (int i = Length - 1;i >= 0; i--)
+    for (int i = Mathf.Min(Length, TextLength) - 1;i >= 0; i--)
         {              
         TextChar[i].CharGO.name = "Char_" + TextChar[i].CharIndx + "-"  + TextText.Substring(i,1);   
         TextChar[i].CharType = TextText.Substring(i,1);

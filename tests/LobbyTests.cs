@@ -65,6 +65,17 @@ public class LobbyTests : GameTest
     }
 
     [Fact]
+    public void PlayOpensTheLevelListWhenEveryLevelIsUnlocked()
+    {
+        WriteProfile(unlocked: 120);
+        StartGame();
+        Tap(320, 126);
+        Frames(2);
+        Assert.Equal("MenuSelectLevel", Main.MenuLobbyStatus);
+        Assert.Equal(119, Main.CurentLivel);
+    }
+
+    [Fact]
     public void EscapePressesBack()
     {
         StartGame();

@@ -38,4 +38,13 @@ public class SlipTests : GameTest
         Frames(1);
         Assert.Equal("10", Shown(Game.LevelNum));
     }
+
+    [Fact]
+    public void TheScoreCounterShowsTheLowEightDigitsOfALongerScore()
+    {
+        WriteProfile(unlocked: 2, score: 123456789);
+        StartGame();
+        StartLevel(99, 625);
+        Assert.Equal("23456789", Shown(Game.GameScoreCount));
+    }
 }

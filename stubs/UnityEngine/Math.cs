@@ -194,6 +194,7 @@ namespace UnityEngine
         /// <summary>Halves go to the even neighbour, as the engine rounds.</summary>
         public static float Round(float f) { return (float)Math.Round(f); }
         public static float Abs(float f) { return Math.Abs(f); }
+        public static int Min(int a, int b) { return Math.Min(a, b); }
     }
 
     public static class Random

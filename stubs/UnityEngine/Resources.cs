@@ -86,6 +86,8 @@ namespace UnityEngine
     public class WWW
     {
         public byte[] bytes { get; private set; }
+        /// <summary>The stand-in reads the whole file in its constructor.</summary>
+        public bool isDone { get { return true; } }
 
         public WWW(string url)
         {
@@ -111,5 +113,7 @@ namespace UnityEngine
                 bytes = File.ReadAllBytes(url.Substring("file://".Length));
             }
         }
+
+        public void Dispose() { bytes = new byte[0]; }
     }
 }
