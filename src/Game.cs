@@ -171,9 +171,9 @@ public class Game
 	
 	/// <summary>
 	/// Builds a level. The order matters. SetGameScenePos creates GameVectorRect, the gun and the
-	/// menus before LoadMap. GameMapSetPos needs the loaded grid. GameGoSet runs last so every
-	/// created object gets parented under GameGO, and GameDelete can then destroy the level in one
-	/// call.
+	/// menus before LoadMap. GameMapSetPos needs the loaded grid. GameGoSet parents the objects
+	/// built before it under GameGO, and GmanGO is parented after it, so GameDelete can destroy
+	/// them in one call.
 	/// </summary>
 	public Game(int GameLivel)
 	{
@@ -270,8 +270,8 @@ public class Game
 		GmanGO.transform.parent = GameGO.transform;
 		CountEffect = 0;
 		GameMissileTypeSize = 5;
-		// Fills all three queue slots at random. MapUp and SelectWeaponType then shift the queue
-		// once, so slot 2 is redrawn with the weighted odds.
+		// Fills all three queue slots at random. SelectWeaponType then shifts the queue once, so
+		// slot 2 is redrawn with the weighted odds.
 		GameMissileType2 = Random.Range(0, GameMissileTypeSize);
 		GameMissileType1 = Random.Range(0, GameMissileTypeSize);
 		GameMissileType0 = Random.Range(0, GameMissileTypeSize);
@@ -428,24 +428,24 @@ public class Game
 		
 		// The background material index rises by one for every 12 levels, from 8 up to 13, and
 		// goes back to 8 above level 72. The random value is always overwritten.
-		int backCount = Random.Range(8,14);
+		int backIndx = Random.Range(8,14);
 		if(Main.CurentLivel <= 12)
-			backCount = 8;
+			backIndx = 8;
 		if(Main.CurentLivel > 12)
-			backCount = 9;
+			backIndx = 9;
 		if(Main.CurentLivel > 24)
-			backCount = 10;
+			backIndx = 10;
 		if(Main.CurentLivel > 36)
-			backCount = 11;
+			backIndx = 11;
 		if(Main.CurentLivel > 48)
-			backCount = 12;
+			backIndx = 12;
 		if(Main.CurentLivel > 60)
-			backCount = 13;
+			backIndx = 13;
 		if(Main.CurentLivel > 72)
-			backCount = 8;
+			backIndx = 8;
 		if(Main.CurentLivel > 84)
-			backCount = 8;
-		mFon		= new Menu("Fon_1",	Main.mMat.MatGui[backCount],		new Vector2(8.1f, 8.1f),	Center + new Vector3(0,0,10),	Center + new Vector3 (0, 0, 10), 10, 1,false);	
+			backIndx = 8;
+		mFon		= new Menu("Fon_1",	Main.mMat.MatGui[backIndx],		new Vector2(8.1f, 8.1f),	Center + new Vector3(0,0,10),	Center + new Vector3 (0, 0, 10), 10, 1,false);	
 		mFrame 		= new Menu("Frame",	Main.mMat.MatGui[6],				new Vector2(8.0f, 8.0f),	Center + new Vector3(0,0,10),	Center + new Vector3 (0, 0, 0), -1.5f, 1,false);	
 		mFrame1 		= new Menu("Frame1",	Main.mMat.MatGui[1],			new Vector2(8.0f, 8.0f),	Center + new Vector3(0,0,-1),	Center + new Vector3 (13.27f, 0, -1),-5, 1,false);
 		mFrame3 	= new Menu("Frame3",	Main.mMat.MatGui[3],				new Vector2(8.0f, 8.0f),	Center + new Vector3(0,0,-1),	Center + new Vector3 (-13.27f, 0, -1), -3, 1,false);
@@ -517,7 +517,7 @@ public class Game
 		GameSwButton[4].ButtonNum.TextShow(false);
 		
 		
-		MapBlockPos				= (Vector2)(Center + new Vector3(-4.77f, -5.0f, 0));
+		MapBlockPos				= Center + new Vector3(-4.77f, -5.0f, 0);
 		
 		// Boiler and Stim are created only once per Game instance and share the gun's rotation as
 		// their start value. Both are then turned to 180°.
@@ -1470,9 +1470,7 @@ public class Game
 			{
 				// The level strip snaps to any stop point within 5 units of its current x. The
 				// last matching point in DelayPos wins.
-				float val = Mathf.Abs(Main.mLobby.IconsLevelPackPosCurent.x - Main.mLobby.DelayPos[i]);
-				
-				if(val < 5.0f)
+				if(Mathf.Abs(Main.mLobby.IconsLevelPackPosCurent.x - Main.mLobby.DelayPos[i]) < 5.0f)
 				{
 					Main.mLobby.IconsLevelPackPosStop = Main.mLobby.IconsLevelPackPosCurent;
 					Main.mLobby.IconsLevelPackPosStop.x = Main.mLobby.DelayPos[i];
@@ -1548,8 +1546,8 @@ public class Game
 			Main.mLobby.MenuTrophyActive(true);
 			for(int i = 0; i< Main.mLobby.TrophyMenuPosX.Length;i++)
 			{
-				// The trophy page snaps the same way, within 6 units. The drag is clamped to
-				// -12..12.
+				// The trophy page snaps to the last page above its x minus 6, as in the lobby. The
+				// drag is clamped to -12..12.
 				if(Main.mLobby.LobbyMenu[5].MenuPosCurent.x - Main.mLobby.TrophyMenuPosX[i] < 6.0f)
 				{
 					Main.mLobby.TrophyMenuPosStop = Main.mLobby.LobbyMenu[5].MenuPosCurent;
@@ -1690,7 +1688,7 @@ public class Game
 			else
 			{
 			Main.mLobby.MenuFrameActive(true);
-			bool no = false;
+			bool countDone = false;
 			GameScoreCount.TextShow(false);
 			LevelNum.TextText = Main.ReverseString((Main.CurentLivel+1).ToString());
 			LevelNum.TextGO.transform.position = LevelNum.TextPos + new Vector3 (0, 0, -5);
@@ -1701,10 +1699,9 @@ public class Game
 			// Counts the shown score up by gameScore / 100 per frame: 1234 gives steps of 12.34.
 			// The count reaches the score in about 100 frames, and a click jumps straight to it
 			// once past 1000.
-			float div = gameScore/100f;
 			if(gameScore >= ForKeyCount)
 			{
-				ForKeyCount += div;
+				ForKeyCount += gameScore/100f;
 			}
 			MenuWinScore.CountUpdate(gameScore);
 			MenuWinScore.TextShow(true);
@@ -1750,7 +1747,7 @@ public class Game
 			// are cleared every frame.
 			if(gameScore <= ForKeyCount)
 			{
-				no = true;
+				countDone = true;
 			}
 			
 			if(Main.MouseClick == true && ForKeyCount > 1000)
@@ -1758,7 +1755,7 @@ public class Game
 				ForKeyCount = gameScore;
 			}
 			
-			if(no == true)
+			if(countDone == true)
 			{
 				if(Main.mLobby.ButtonRegame.ButtonON == true)
 				{
@@ -2536,7 +2533,7 @@ public class Game
 		// neighbours is alive, so a ring is cleared by clearing around it.
 		for(int i=0;i<ringCount;i++)
 		{
-			bool down = false;
+			bool held = false;
 			if(ring[i].BlockLive == true)
 			{
 				bGameWin = false;
@@ -2545,11 +2542,11 @@ public class Game
 				{
 					if(ring[i].BlockRound[j] != null && ring[i].BlockRound[j].BlockLive == true)
 					{
-						down = true;
+						held = true;
 					}
 				}
 				
-				if(down == false)
+				if(held == false)
 				{
 					ring[i].BlockDown = true;
 				}
@@ -2612,8 +2609,7 @@ public class Game
 	public void ChangeWeapon()
 	{
 		int temp = GameMissileType0;
-		int temp1 = GameMissileType1;
-		GameMissileType0 = temp1;
+		GameMissileType0 = GameMissileType1;
 		GameMissileType1 = temp;
 	}
 	
@@ -2820,10 +2816,10 @@ public class Game
 		
 		if(GameShot == true)return;
 		
-		Vector3 MissileSize 		= GameMissile.MissileGO.transform.position;
+		Vector3 MissilePos 		= GameMissile.MissileGO.transform.position;
 		Rect MissileRect;					  
 		// The missile's box is narrowed by 0.85 and shifted 0.3 left to fit its sprite.
-		MissileRect 				= new Rect(MissileSize.x-0.3f, GameMissile.MissileGO.transform.position.y  , GameMissile.MissileW-0.85f, GameMissile.MissileH);
+		MissileRect 				= new Rect(MissilePos.x-0.3f, GameMissile.MissileGO.transform.position.y  , GameMissile.MissileW-0.85f, GameMissile.MissileH);
 		if(fire1Move)
 		{
 			Vector3 pos = fire1.transform.position;
@@ -2860,11 +2856,10 @@ public class Game
 		}
 		
 		List<Block> CollisionBlock = new List<Block>();
-		Vector3 Min = GameMissile.MissileGO.transform.position;
 		
 		// A missile that travels past the far edge of the field ends the shot without scoring.
 		// TargetBlockDown is still raised for the tutorial.
-		if(Min.y < -GameRect.y + GameRectPos.y)
+		if(MissilePos.y < -GameRect.y + GameRectPos.y)
 		{
 			Main.Source5.audio.Stop();
 			TargetBlockDown = true;
@@ -2872,7 +2867,7 @@ public class Game
 			GameMissile.MissileOn 	= false;
 			GameMissile.MissileUpdate();
 			Main.Sound("eBlock", 0.6f);
-			ExplosionSet(Min, 21);
+			ExplosionSet(MissilePos, 21);
 		}
 		else
 		{
@@ -2882,7 +2877,6 @@ public class Game
 			{		
 				for(int x = 0; x <MapBlock.GetLength(0); x++)
 				{
-					Vector3 test = MapBlock[x,y].BlockGO.transform.position;
 					Rect TestRect;					  
 					TestRect = new Rect(MapBlock[x,y].BlockGO.transform.position.x - 0.4f, MapBlock[x,y].BlockGO.transform.position.y, 
 										MapBlock[x,y].BlockW*2, MapBlock[x,y].BlockH*2+0.2f);
@@ -2993,10 +2987,8 @@ public class Game
 					}
 				}
 				
-				Vector3 posMissile = GameMissile.MissilePos;
-				
 				// Ends the shot if the missile is below the play rect or under the floor.
-				if(posMissile.y < GameVectorRect.y || GameMissile.MissilePos.y < FlorY)
+				if(GameMissile.MissilePos.y < GameVectorRect.y || GameMissile.MissilePos.y < FlorY)
 				{
 					BonusCount = 1;
 					GameMissile.MissileOn	= false;
@@ -3018,8 +3010,8 @@ public class Game
 					TimeLife = 0;
 				}
 				
-				// A missile alive for 6 s of Main.Timer is removed, so a stuck shot cannot block
-				// firing forever.
+				// This runs only after a hit, when the missile is already off and TimeLife has just
+				// been reset, so the 6 s limit is never reached here.
 				if(TimeLife >= 6)
 				{
 					GameMissile.MissileOn	= false;
@@ -3094,18 +3086,18 @@ public class Game
 		bool Boom = false;
 		// Turns the world y of the line into a row index. This takes away the grid origin and
 		// GameMapY, the total distance the map has moved.
-		int indX = (int)Mathf.Round (ChemStartY - MapBlockPos.y + MapSizeY - GameMapY);
-		if(indX < MapSizeY && indX >= 0)
+		int indY = (int)Mathf.Round (ChemStartY - MapBlockPos.y + MapSizeY - GameMapY);
+		if(indY < MapSizeY && indY >= 0)
 		{
 			for(int i = 0; i < MapSizeX; i ++)
 			{
-				if(MapBlock[i,indX] != null && MapBlock[i,indX].BlockDown == false && ChemType == MapBlock[i,indX].BlockType)
+				if(MapBlock[i,indY] != null && MapBlock[i,indY].BlockDown == false && ChemType == MapBlock[i,indY].BlockType)
 				{
-					MapBlock[i,indX].BlockDown = true;
-					ExplosionSet(MapBlock[i,indX].BlockPos, 22);
+					MapBlock[i,indY].BlockDown = true;
+					ExplosionSet(MapBlock[i,indY].BlockPos, 22);
 					
 					gameScore += 10;
-					ScoreTextSet(10, "+", "Font", new Vector2(0.2f, 0.2f), MapBlock[i,indX].BlockPos, -5);
+					ScoreTextSet(10, "+", "Font", new Vector2(0.2f, 0.2f), MapBlock[i,indY].BlockPos, -5);
 					Boom = true;
 				}
 			}
@@ -3279,16 +3271,16 @@ public class Game
 	/// </summary>
 	public void GameInputControll()
 	{
-		int indXY = (int)Mathf.Round(Main.CursorPos0.y - GameMapY);
-		int indX = (int)Mathf.Round(Main.CursorPos0.x - (indXY%2)*0.5f);
-		if(indX < MapSizeX && indX >= 0 && indXY < MapSizeY && indXY >=0)
+		int indY = (int)Mathf.Round(Main.CursorPos0.y - GameMapY);
+		int indX = (int)Mathf.Round(Main.CursorPos0.x - (indY%2)*0.5f);
+		if(indX < MapSizeX && indX >= 0 && indY < MapSizeY && indY >=0)
 		{
-			if(Main.KeyMouse0 == true && MapBlock[indX, indXY] != null)
+			if(Main.KeyMouse0 == true && MapBlock[indX, indY] != null)
 			{
-				GameGroup[MapBlock[indX, indXY].BlockGroup].GroupBlockOff();
+				GameGroup[MapBlock[indX, indY].BlockGroup].GroupBlockOff();
 			}
 			
-			Debug.DrawLine(MapBlock[indX, indXY].BlockPos, new Vector3(Main.CursorPos0.x, Main.CursorPos0.y, 0), Color.green);
+			Debug.DrawLine(MapBlock[indX, indY].BlockPos, new Vector3(Main.CursorPos0.x, Main.CursorPos0.y, 0), Color.green);
 		}
 	}
 }
