@@ -392,7 +392,7 @@ public class Lobby
         w_textPayGold = new Text[5];
         w_textCountSupergun = new Text[5];
         text_CountByPrice = new Text[5];
-        float x = -3.1f;
+        float buttonY = -3.1f;
         float y = -2.9f;
         float cc = 1.4f;
         for (int i = 0; i < 5; i++)
@@ -405,9 +405,9 @@ public class Lobby
             {
                 cc = 1.6f;
             }
-            x = x + cc;
-            ButtonPositive[i] = new Button("Positive", Main.GameCenter + new Vector3(-4.2f, x, 0), new Vector2(1f, 1f), -5.5f);
-            ButtonNegative[i] = new Button("Negative", Main.GameCenter + new Vector3(3.7f, x, 0), new Vector2(1f, 1f), -5.5f);
+            buttonY = buttonY + cc;
+            ButtonPositive[i] = new Button("Positive", Main.GameCenter + new Vector3(-4.2f, buttonY, 0), new Vector2(1f, 1f), -5.5f);
+            ButtonNegative[i] = new Button("Negative", Main.GameCenter + new Vector3(3.7f, buttonY, 0), new Vector2(1f, 1f), -5.5f);
             y = (y + cc) - 0.1f;
             w_textPayGold[i] = new Text("w_textPayGold" + i, "######", "Font2", new Vector2(0.2f, 0.2f), Main.GameCenter + new Vector3(-1.4f, y, 0), -7f);
             w_textPayGold[i].TextShow(false);
@@ -547,7 +547,7 @@ public class Lobby
         LevelMaxX = LobbyIconLevelPackCount / LevelMaxY;
 
         int IndxLevel = 0, IndxMap = 0;
-        int CountForAngle = 0;
+        int UnlockedCount = 0;
         int iWidth = 0;
         float poscc = 0;
 
@@ -570,10 +570,10 @@ public class Lobby
             {
                 LobbyIconLevelPack[IndxMap] = new IconLevel(IndxLevel, Main.StatusMap[IndxLevel], IndxLevel.ToString(), Main.GameCenter + new Vector3(3.5f, -3.2f, 0) + new Vector3(-i * 2.3f + poscc, ii * 2.3f, 0), new Vector2(1, 1), -5.5f);
 
-                // CountForAngle counts the unlocked levels. It becomes the starting CurentLivel,
+                // UnlockedCount counts the unlocked levels. It becomes the starting CurentLivel,
                 // so the level picker opens positioned on the level after the last unlocked one,
                 // provided unlocking is contiguous, or on the last level when all are unlocked.
-                if (Main.StatusMap[IndxLevel] > 0) CountForAngle++;
+                if (Main.StatusMap[IndxLevel] > 0) UnlockedCount++;
 
                 LobbyIconLevelPack[IndxMap].IconLevelActive = false;
                 LobbyIconLevelPack[IndxMap].IconLevelGO.transform.parent = IconsLevelPackGO.transform;
@@ -597,7 +597,7 @@ public class Lobby
         DelayPos[9] = 91.86f;
         DelayPosCount = 10;
         IconLevelActive(false);
-        Main.CurentLivel = Mathf.Min(CountForAngle, LobbyIconLevelPackCount - 1);
+        Main.CurentLivel = Mathf.Min(UnlockedCount, LobbyIconLevelPackCount - 1);
 
         //---IconRewards----
         IconRewardsCount = 41;
@@ -669,7 +669,7 @@ public class Lobby
             IconRewards[i] = new Icon("Pazzle_0", IconRewardsPos[i], vv, -6f);
             // Each reward icon takes its texture from MatRewards at the same index, so MatRewards
             // needs at least 41 entries.
-            IconRewards[i].IconTex = (Texture)Main.mMat.MatRewards[i].mainTexture;
+            IconRewards[i].IconTex = Main.mMat.MatRewards[i].mainTexture;
             IconRewards[i].IconGO.name = "Rewards_" + i;
             IconRewards[i].IconGO.transform.parent = LobbyMenu[5].MenuGO.transform;
             IconRewards[i].IconUpdate();
@@ -831,8 +831,7 @@ public class Lobby
                         // The snap target becomes the last DelayPos entry within 5 units of the
                         // current scroll. The entries are spaced about 10.2 apart, so at most one
                         // matches, and if none matches the previous stop is kept.
-                        float ffff = Mathf.Abs(IconsLevelPackPosCurent.x - DelayPos[i]);
-                        if (ffff < 5)
+                        if (Mathf.Abs(IconsLevelPackPosCurent.x - DelayPos[i]) < 5)
                         {
                             IconsLevelPackPosStop = IconsLevelPackPosCurent;
                             IconsLevelPackPosStop.x = DelayPos[i];
@@ -964,11 +963,10 @@ public class Lobby
 
                     for (int i = 0; i < TrophyMenuPosX.Length; i++)
                     {
-                        // Without Abs, every page below the current x plus 6 qualifies, and the
-                        // last matching index wins. With x at 3, all three pages qualify and the
-                        // target becomes -12.
-                        float rrr = LobbyMenu[5].MenuPosCurent.x - TrophyMenuPosX[i];
-                        if (rrr < 6)
+                        // Without Abs, every page above the current x minus 6 qualifies, and the
+                        // last matching index wins. With x at 3, pages 12 and 0 qualify and the
+                        // target becomes 0.
+                        if (LobbyMenu[5].MenuPosCurent.x - TrophyMenuPosX[i] < 6)
                         {
                             TrophyMenuPosStop = LobbyMenu[5].MenuPosCurent;
                             TrophyMenuPosStop.x = TrophyMenuPosX[i];
@@ -1089,19 +1087,19 @@ public class Lobby
                     {
                         if (ButtonPositive[i].ButtonON)
                         {
-                            int sss = 0;
+                            int basketCost = 0;
                             for (int ii = 0; ii < 5; ii++)
                             {
-                                // sss is the cost of everything already in the basket plus one
-                                // more of item i. It is checked against wAllGold, which has
-                                // already had the basket subtracted, so the basket cost is counted
-                                // twice.
-                                sss = sss + wSuperGunPrice[ii] * wCountSuperGun[ii];
+                                // basketCost is the cost of everything already in the basket plus
+                                // one more of item i. It is checked against wAllGold, which is
+                                // reloaded from ScoreCount every frame, so the basket is counted
+                                // once.
+                                basketCost = basketCost + wSuperGunPrice[ii] * wCountSuperGun[ii];
                             }
-                            sss = sss + wSuperGunPrice[i];
+                            basketCost = basketCost + wSuperGunPrice[i];
                             // The cap of 99 per item keeps the count inside the two-character "##"
                             // count field.
-                            if (wAllGold - sss >= 0 && wCountSuperGun[i]<99)
+                            if (wAllGold - basketCost >= 0 && wCountSuperGun[i]<99)
                             {
                                 wCountSuperGun[i]++;
                                 wAllGold -= wSuperGunPrice[i];
