@@ -825,7 +825,7 @@ public class Main : MonoBehaviour
                 // Truncate toward zero to a whole multiple of 10, so -12 becomes -10 and 9.9
                 // becomes 0. The anchor only moves when a step is applied, so small drags add up
                 // until they reach a full 10.
-                angle -= angle % 10.0f;
+                angle -= angle % Gun.SINGLE_MOVE_ANGLE;
                 if (angle != 0.0f)
                 {
                     gGame.GameGun.rotateGun(angle);

@@ -182,7 +182,7 @@ public class Mat
 		
 		// This line material uses the bowling weapon icon as its texture, the same asset as
 		// MatIcon[5].
-		MatLine = new Material (Shader.Find("Unlit/AlphaSelfIllum"))as Material;
+		MatLine = new Material (Shader.Find("Unlit/AlphaSelfIllum"));
 		
 		MatLine.mainTexture = (Texture) (Resources.Load("WeaponIcon/icon_bowling"));
 		
@@ -218,7 +218,7 @@ public class Mat
 		// and the loads below must stay in step.
 		MatRewards0Count = 41;
 		MatRewards0 = new Material [MatRewards0Count];
-		for (int i=0;i<MatRewards0Count;i++) {MatRewards0[i] = new Material (Shader.Find("Unlit/AlphaSelfIllum"))as Material;}
+		for (int i=0;i<MatRewards0Count;i++) {MatRewards0[i] = new Material (Shader.Find("Unlit/AlphaSelfIllum"));}
 		
 		MatRewards0[0].mainTexture = (Texture) (Resources.Load("Icon/Pazzle0_0"));
 		MatRewards0[1].mainTexture = (Texture) (Resources.Load("Icon/Pazzle0_1"));
@@ -267,7 +267,7 @@ public class Mat
 		// material instances.
 		MatRewardsCount = 41;
 		MatRewards = new Material [MatRewardsCount];
-		for (int i=0;i<MatRewardsCount;i++) {MatRewards[i] = new Material (Shader.Find("Unlit/AlphaSelfIllum"))as Material;}
+		for (int i=0;i<MatRewardsCount;i++) {MatRewards[i] = new Material (Shader.Find("Unlit/AlphaSelfIllum"));}
 		
 		MatRewards[0].mainTexture = (Texture) (Resources.Load("Icon/Pazzle_0"));
 		MatRewards[1].mainTexture = (Texture) (Resources.Load("Icon/Pazzle_1"));

@@ -115,13 +115,13 @@ public class SaveLoadXml
 		writer.WriteElementString("MusicVolume","1");
 		writer.WriteElementString("SoundVolume","1");
 
-		string destroy = string.Empty;
+		string Code = string.Empty;
 		// One "0;" per level, matching what ByLevelScoreDeserialize expects.
 		for ( int i = 0; i < Main.mSaveLoadXml.StatusMapCount; ++i )
 		{
-			destroy += "0;";
+			Code += "0;";
 		}
-		writer.WriteElementString("ByLevelScore",destroy);
+		writer.WriteElementString("ByLevelScore",Code);
 		writer.WriteEndElement();   
 		writer.Flush();
 		writer.Close();
@@ -392,8 +392,7 @@ public class SaveLoadXml
 		}
 		
 		foreach (XmlNode xmlOptions in xmlDoc.DocumentElement.ChildNodes) {
-			string s = xmlOptions.Name;
-			switch (s) {
+			switch (xmlOptions.Name) {
 			case "StatusMap":
 				ReadMapStatus(xmlOptions.InnerText);
 				break;
@@ -489,8 +488,7 @@ public class SaveLoadXml
 			for ( j = 0; j < MapSizeX; j ++)
 			{
 
-				int n = UnityEngine.Random.Range(-1,MaxType);						
-				MapBlock[j,i] = n;
+				MapBlock[j,i] = UnityEngine.Random.Range(-1,MaxType);
 				MapBlockCount++;
 			}
 		}
@@ -534,8 +532,7 @@ public class SaveLoadXml
 		}
 		
 		foreach (XmlNode xmlNodeLevel in xmlDoc.DocumentElement.ChildNodes) {
-			string s1 = xmlNodeLevel.Name;
-			switch (s1) {
+			switch (xmlNodeLevel.Name) {
 			case "MapSizeX":
 				MapSizeX = Convert.ToInt32(xmlNodeLevel.InnerText);
 				break;
@@ -641,18 +638,18 @@ public class SaveLoadXml
 	public void ByLevelScoreDeserialize(string Code)
 	{
 		int cur = 0;
-		string j = string.Empty;
+		string score = string.Empty;
 		for(int i=0; i < Code.Length; i++)
 		{
 			if(Code[i] != ';')
 			{
-				j = j+Code[i];
+				score = score+Code[i];
 			}
 			else
 			{
-				Main.rgwByLevelScore[cur] = Convert.ToInt32(j);
+				Main.rgwByLevelScore[cur] = Convert.ToInt32(score);
 				++cur;
-				j = string.Empty;
+				score = string.Empty;
 			}
 		}
 	}
